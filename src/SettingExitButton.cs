@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SettingExitButton : ButtonBase
+{
+	public void OnClick()
+	{
+		// Has no effect in the Unity editor.
+		Application.Quit();
+	}
+}
