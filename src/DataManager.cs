@@ -32,7 +32,7 @@ public class DataManager : MonoSingleton<DataManager>
 {
 	public JsonTables DBDatas;
 
-	public static readonly string FirebaseDBUrl = "https://your-project-id.firebaseio.com/";
+	public static readonly string FirebaseDBUrl = Environment.GetEnvironmentVariable("TABLE_DB_URL") ?? "https://your-project-id.firebaseio.com/";
 
     /// <summary>
     /// Loads the cached or bundled tables in Awake so other Start methods see the data.

@@ -434,14 +434,14 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
         bulletGum.GetComponent<BulletGum>().RefreshGumSkin();
         bulletGum.GetComponent<BulletGum>().RefreshTailEff();
 
-        float radians = aimingDegree * Mathf.Deg2Rad;
-        Vector2 degreeVector = new Vector3(Mathf.Cos(radians), Mathf.Sin(radians));
-        
         if(GameDataManager.isAutoAiming)
         {
             aimingDegree = 45f;
             firePower = SpecDataManager.GetMaxPower();
         }
+
+        float radians = aimingDegree * Mathf.Deg2Rad;
+        Vector2 degreeVector = new Vector3(Mathf.Cos(radians), Mathf.Sin(radians));
 
         //.appEvent
         float powerRangeRatio = firePower / SpecDataManager.GetMaxPower();

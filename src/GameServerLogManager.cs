@@ -8,7 +8,7 @@ using JsonFx.Json;
 public class GameServerLogManager : MonoSingleton<GameServerLogManager>
 {
     public string AdvertisingID;
-    public static readonly string Url = "https://gamelog.example/api/";
+    public static readonly string Url = System.Environment.GetEnvironmentVariable("GAME_LOG_URL") ?? "https://gamelog.example/api/";
 
     void Start()
     {

@@ -271,7 +271,7 @@ public class UIManager : MonoSingleton<UIManager>
             upgradeCoinSetOn[i].SetActive(false);
             levelTexts[i].text = "LV " + upgradeLevel;
         }
-        else if (currentUpgradePayType[i] == UpgradePayType.None || currentUpgradePayType[i] == UpgradePayType.AdDisconnected)
+        else if (currentUpgradePayType[i] == UpgradePayType.Coin || currentUpgradePayType[i] == UpgradePayType.AdDisconnected)
         {
             // Affordability is judged against the current coin total when the button is drawn. It
             // is rechecked only when the pay type changes or RefreshUpgradeButtons runs again.

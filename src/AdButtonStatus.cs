@@ -1,0 +1,4 @@
+public enum AdButtonStatus
+{
+    Available, Unavailable
+}

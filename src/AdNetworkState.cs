@@ -1,0 +1,4 @@
+public enum AdNetworkState
+{
+    Rewarded, Closed, Failed
+}

@@ -1,0 +1,4 @@
+public enum BirdState
+{
+    Idle, Move
+}

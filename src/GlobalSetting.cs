@@ -1,0 +1,4 @@
+public class GlobalSetting
+{
+    public static StoreMarket storeMarket = StoreMarket.GooglePlay;
+}

@@ -1,0 +1,4 @@
+public enum GumItemState
+{
+    Active, Inactive, Possess, Equip
+}

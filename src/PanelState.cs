@@ -1,0 +1,4 @@
+public enum PanelState
+{
+    Lobby, Result, Game
+}

@@ -1,0 +1,4 @@
+public enum PlayerState
+{
+    Lobby, BeforeGum, ChewingGum, Aiming, FireSlow, Fly, Destroy
+}

@@ -1,0 +1,4 @@
+public enum PopupType
+{
+    Reward, Gdpr, Rating, Info, GameReward, CrossPromotion, Credit
+}

@@ -1,0 +1,4 @@
+public enum StoreMarket
+{
+    GooglePlay, AppStore, AmazonStore, OneStore
+}

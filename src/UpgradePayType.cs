@@ -1,0 +1,4 @@
+public enum UpgradePayType
+{
+    None, Coin, Ad, AdDisconnected
+}

@@ -1,0 +1,67 @@
+// Stand-in for the ironSource ads SDK agent (SDK not in the repo): a rewarded video and an interstitial are always ready.
+using UnityEngine;
+
+public class IronSource
+{
+    public static readonly IronSource Agent = new IronSource();
+    public static bool adsAvailable = true; // tests may switch ads off
+    public static bool bannerShown;
+
+    public void reportAppStarted() { }
+    public string getAdvertiserId() => "00000000-0000-0000-0000-000000000000";
+    public void validateIntegration() { }
+    public void setUserId(string userId) { }
+    public void init(string appKey, params string[] adUnits) { }
+    public void onApplicationPause(bool isPaused) { }
+
+    public void loadInterstitial() { }
+    public bool isInterstitialReady() => adsAvailable;
+
+    public void showInterstitial()
+    {
+        if (!adsAvailable)
+        {
+            IronSourceEvents.InterstitialShowFailed(new IronSourceError(509, "No ads to show"));
+            return;
+        }
+        EngineLoop.Device("ad shown: interstitial");
+        IronSourceEvents.InterstitialShown();
+    }
+
+    public bool isRewardedVideoAvailable() => adsAvailable;
+
+    public void showRewardedVideo()
+    {
+        if (!adsAvailable)
+        {
+            IronSourceEvents.RewardedVideoShowFailed(new IronSourceError(509, "No ads to show"));
+            return;
+        }
+        EngineLoop.Device("ad shown: rewarded video");
+        IronSourceEvents.RewardedVideoShown(new IronSourcePlacement("Reward", 1));
+    }
+
+    public void loadBanner(IronSourceBannerSize size, IronSourceBannerPosition position)
+    {
+        IronSourceEvents.BannerLoaded();
+    }
+
+    public void displayBanner()
+    {
+        if (!bannerShown) EngineLoop.Device("banner shown");
+        bannerShown = true;
+    }
+
+    public void hideBanner()
+    {
+        if (bannerShown) EngineLoop.Device("banner hidden");
+        bannerShown = false;
+    }
+}
+
+public class IronSourceConfig
+{
+    public static readonly IronSourceConfig Instance = new IronSourceConfig();
+
+    public void setClientSideCallbacks(bool status) { }
+}

@@ -1,0 +1,39 @@
+// Stand-in for the ironSource ads SDK's events (SDK not in the repo): raised on the engine's loop by the IronSource stand-in.
+using System;
+using UnityEngine;
+
+public static class IronSourceEvents
+{
+    public static event Action onRewardedVideoAdOpenedEvent, onRewardedVideoAdClosedEvent, onRewardedVideoAdStartedEvent;
+    public static event Action<bool> onRewardedVideoAvailabilityChangedEvent;
+    public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
+    public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent;
+
+    public static event Action onInterstitialAdReadyEvent, onInterstitialAdShowSucceededEvent, onInterstitialAdClickedEvent,
+        onInterstitialAdOpenedEvent, onInterstitialAdClosedEvent;
+    public static event Action<IronSourceError> onInterstitialAdLoadFailedEvent, onInterstitialAdShowFailedEvent;
+
+    public static event Action onBannerAdLoadedEvent, onBannerAdClickedEvent, onBannerAdScreenPresentedEvent,
+        onBannerAdScreenDismissedEvent, onBannerAdLeftApplicationEvent;
+    public static event Action<IronSourceError> onBannerAdLoadFailedEvent;
+
+    internal static void RewardedVideoShown(IronSourcePlacement placement)
+    {
+        EngineLoop.Post(() => onRewardedVideoAdOpenedEvent?.Invoke());
+        EngineLoop.Post(() => onRewardedVideoAdRewardedEvent?.Invoke(placement));
+        EngineLoop.Post(() => onRewardedVideoAdClosedEvent?.Invoke());
+    }
+
+    internal static void RewardedVideoShowFailed(IronSourceError error) => EngineLoop.Post(() => onRewardedVideoAdShowFailedEvent?.Invoke(error));
+
+    internal static void InterstitialShown()
+    {
+        EngineLoop.Post(() => onInterstitialAdOpenedEvent?.Invoke());
+        EngineLoop.Post(() => onInterstitialAdShowSucceededEvent?.Invoke());
+        EngineLoop.Post(() => onInterstitialAdClosedEvent?.Invoke());
+    }
+
+    internal static void InterstitialShowFailed(IronSourceError error) => EngineLoop.Post(() => onInterstitialAdShowFailedEvent?.Invoke(error));
+
+    internal static void BannerLoaded() => EngineLoop.Post(() => onBannerAdLoadedEvent?.Invoke());
+}
