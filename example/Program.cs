@@ -77,6 +77,8 @@ public static class Program
         Console.WriteLine("player: skin " + Scene.player.skeleton.skinName + ", animation " + Scene.player.AnimationState.animationName);
         AudioSource music = MonoSingleton<BgmManager>.Instance.audioSource;
         Console.WriteLine("music: " + (music.isPlaying ? music.clip.name : "stopped") + ", volume " + music.volume);
+        Console.WriteLine("effect: " + (AudioSource.lastClipAtPoint != null ? AudioSource.lastClipAtPoint.name : "none"));
+        AudioSource.lastClipAtPoint = null;
         Console.WriteLine("---");
     }
 }

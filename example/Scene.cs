@@ -107,8 +107,7 @@ public static class Scene
         Button<SettingButton>("SettingButton", lobbyLeft, b => b.OnClick);
         GameObject gumButton = Button<GumButton>("GumButton", lobbyLeft, b => b.OnClick).gameObject;
         ui.refreshNewGumIcon = Make("NewGumIcon", gumButton.transform).AddComponent<IconNew>();
-        ui.refreshNewGumIcon.icon = Make("NewGumIconImage", ui.refreshNewGumIcon.transform);
-        ui.refreshNewGumIcon.icon.AddComponent<Image>();
+        ui.refreshNewGumIcon.icon = Label("NewGumIconText", ui.refreshNewGumIcon.transform, "NEW").gameObject;
         Button<InfoButton>("InfoButton", lobbyLeft, b => b.OnClick);
         LobbyIconCrossPromotion crossIcon = Button<LobbyIconCrossPromotion>("CrossPromotionIcon", lobbyLeft, b => b.OnPressButtonCrossPromotion);
         ui.ImageDorteriaCrossPromotionButtonIcon = crossIcon.gameObject.AddComponent<RawImage>();

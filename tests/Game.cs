@@ -17,7 +17,7 @@ public sealed class Game : IDisposable
     };
 
     // Commands that play one round with the auto-aim cheat (45 degrees, full power) up to the game-reward popup.
-    public static readonly string[] Round = { "click AimingCheatButton", "click StartButton", "wait 1.5", "press", "wait 0.2", "release", "wait 20" };
+    public static readonly string[] Round = { "click AimingCheatButton", "click StartButton", "wait 1.5", "press", "wait 0.2", "release", "wait 40" };
 
     // Sets a saved pref before the next run, as an earlier session of the game would have left it.
     public void Set(string key, object value)
@@ -56,11 +56,20 @@ public sealed class Game : IDisposable
         return prefs[key]?["v"]?.ToString();
     }
 
-    // The last screen printed, as its lines.
-    public static string[] LastScreen(string output)
+    // Every screen printed, in order, each as its lines.
+    public static List<string[]> Screens(string output) => output.Split("--- screen ---\n").Skip(1)
+        .Select(part => part.Split('\n').TakeWhile(l => l != "---").ToArray()).ToList();
+
+    public static string[] LastScreen(string output) => Screens(output).Last();
+
+    // A player who has seen the privacy notice and the boost tutorial, and played one earlier session.
+    public static Game Returning()
     {
-        int start = output.LastIndexOf("--- screen ---", StringComparison.Ordinal);
-        return output.Substring(start).Split('\n').Select(l => l.TrimEnd('\r')).TakeWhile(l => l != "---").ToArray();
+        Game game = new Game();
+        game.Set("GDPR_SHOWN", 1);
+        game.Set("lzkNzbIomy", 1);
+        game.Set("LastLoginDateTime", "12/13/2026 01:00:00");
+        return game;
     }
 
     public void Dispose() => Directory.Delete(Folder, true);

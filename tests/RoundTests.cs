@@ -1,0 +1,134 @@
+using System.Linq;
+using Xunit;
+
+// A round from the lobby to the game reward, the boost, the reward's choices, and the upgrades it pays for.
+public class RoundTests
+{
+    const string Coins = "REQjHLZgKELONG";
+
+    [Fact]
+    public void ARoundFliesCatchesBirdsLandsAndOffersTheGameReward()
+    {
+        using Game game = Game.Returning();
+        game.Environment["UNITY_SEED"] = "3";
+        string output = game.Run("click AimingCheatButton", "click StartButton", "wait 1.5", "screen", "press", "wait 0.2", "release",
+            "wait 10.5", "screen", "wait 3", "screen", "wait 4", "screen", "click GameRewardGetButton", "wait 1");
+        var screens = Game.Screens(output);
+        Assert.Contains("panel TutorialPanel", screens[0]);
+        Assert.Contains("player: skin gum01, animation Gum_loop", screens[0]);
+        Assert.Contains("panel ResultCenterPanel", screens[1]);
+        Assert.Contains("text BirdNoticeText: NEW BIRD!", screens[1]);
+        Assert.Contains("text FlagDistance: 582 ft", screens[1]);
+        Assert.Contains("text BirdResultCount: x3", screens[2]);
+        Assert.Contains("popup PopupGameReward", screens[3]);
+        Assert.Contains("text BirdCoinText: 44", screens[3]);
+        Assert.Contains("text DistanceCoinText: 97", screens[3]);
+        Assert.Contains("text AddCoinText: 141", screens[3]);
+        Assert.Contains("text GameRewardCoinText: 282", screens[3]);
+        Assert.Contains("analytics: game_ended coin=282 is_ad=False power_range=Full angle_range=Middle auto_release=False high_score=True", output);
+        Assert.Equal("194", game.Pref("ItRvIBwbKx").Split('.')[0]);
+    }
+
+    [Fact]
+    public void HoldingFiveSecondsFiresBySelf()
+    {
+        using Game game = Game.Returning();
+        string output = game.Run("click StartButton", "wait 1", "press", "wait 6", "screen", "release", "wait 25", "click GameRewardGetButton");
+        Assert.Contains("player: skin gum01, animation Gum_fire", Game.LastScreen(output));
+        Assert.Contains("auto_release=True", output);
+    }
+
+    [Fact]
+    public void TheFirstBoostStepPausesForTheTutorialAndTheBoostButtonPushesOn()
+    {
+        using Game game = new Game();
+        game.Set("GDPR_SHOWN", 1);
+        string output = game.Run("click AimingCheatButton", "click StartButton", "wait 1.5", "press", "wait 0.2", "release", "wait 4",
+            "screen", "wait 2", "screen", "click BoostButton", "wait 1", "screen", "wait 25", "click GameRewardGetButton");
+        var screens = Game.Screens(output);
+        Assert.Contains("panel TutorialBoost", screens[0]);
+        Assert.Equal(screens[0].First(l => l.StartsWith("text DebugVeloText")), screens[1].First(l => l.StartsWith("text DebugVeloText")));
+        Assert.Contains("analytics: booster_used step=1 count=1", output);
+        Assert.DoesNotContain("panel TutorialBoost", screens[2]);
+        Assert.Contains("boost_used=1", output);
+        Assert.Equal("1", game.Pref("lzkNzbIomy"));
+    }
+
+    [Fact]
+    public void GetPaysTheRewardAndReturnsToTheLobbyWithTheInfoPopup()
+    {
+        using Game game = Game.Returning();
+        game.Environment["UNITY_SEED"] = "3";
+        var rounds = Game.Round.Concat(new[] { "click GameRewardGetButton", "wait 1", "screen" }).ToList();
+        string output = game.Run(rounds.Concat(Game.Round).Concat(new[] { "click GameRewardCloseButton", "wait 1", "screen" }).ToArray());
+        var screens = Game.Screens(output);
+        Assert.Contains("panel LobbyCenterPanel", screens[0]);
+        Assert.Contains("popup PopupInfo", screens[0]);
+        Assert.Contains("popup PopupInfo", screens[1]);
+        int first = int.Parse(output.Split("game_ended coin=")[1].Split(' ')[0]);
+        int second = int.Parse(output.Split("game_ended coin=")[2].Split(' ')[0]);
+        Assert.Equal((300 + first + second).ToString(), game.Pref(Coins));
+    }
+
+    [Fact]
+    public void TheAdPaysDoubleAndTheFifthPlayShowsAnInterstitial()
+    {
+        using Game game = Game.Returning();
+        game.Environment["UNITY_SEED"] = "3";
+        string output = game.Run(Game.Round.Concat(new[] { "click GameRewardAdButton", "wait 1" }).ToArray());
+        Assert.Contains("ad shown: rewarded video", output);
+        Assert.Contains("analytics: game_ended coin=564 is_ad=True", output);
+        Assert.Equal("864", game.Pref(Coins));
+
+        var plays = Enumerable.Range(0, 5).SelectMany(i => Game.Round.Skip(1).Concat(new[] { "click GameRewardGetButton", "wait 1" }));
+        output = game.Run(plays.ToArray());
+        Assert.Single(output.Split('\n'), "ad shown: interstitial");
+        Assert.Contains("analytics: interstitial_watching_completed", output);
+    }
+
+    [Fact]
+    public void UpgradesAreBoughtForCoinsAndRaiseTheirPrice()
+    {
+        using Game game = Game.Returning();
+        string output = game.Run("click MoneyCheatButton", "click ScaleButton", "click PowerButton", "click CoinBonusButton", "screen",
+            "click StartButton", "wait 1", "screen");
+        var screens = Game.Screens(output);
+        Assert.Contains("text ScaleLevel: LV 2", screens[0]);
+        Assert.Contains("text ScalePrice: 175", screens[0]);
+        Assert.Contains("text PowerPrice: 210", screens[0]);
+        Assert.Contains("text CoinBonusPrice: 255", screens[0]);
+        Assert.Contains(screens[1], l => l.StartsWith("Power : 1155 / "));
+        Assert.Contains("analytics: upgrade_completed upgrade=1 cost_type=Coin", output);
+        Assert.Equal("9930", game.Pref(Coins));
+    }
+
+    [Fact]
+    public void AfterFourPlaysThePriciestUpgradeIsOfferedForAnAd()
+    {
+        using Game game = Game.Returning();
+        var plays = Enumerable.Range(0, 4).SelectMany(i => Game.Round.Skip(i == 0 ? 0 : 1).Concat(new[] { "click GameRewardGetButton", "wait 1" }));
+        string output = game.Run(plays.Concat(new[] { "screen", "click CoinBonusButton", "wait 1", "screen" }).ToArray());
+        var screens = Game.Screens(output);
+        Assert.Contains("text CoinBonusLevel: LV 1", screens[0]);
+        Assert.DoesNotContain(screens[0], l => l.StartsWith("text CoinBonusPrice"));
+        Assert.Contains("ad shown: rewarded video", output);
+        Assert.Contains("text CoinBonusLevel: LV 2", screens[1]);
+        Assert.Contains("analytics: upgrade_completed upgrade=2 cost_type=AD", output);
+    }
+
+    [Fact]
+    public void TheRatingPopupComesOnPlayFourteenUntilRated()
+    {
+        using Game game = Game.Returning();
+        game.Set("INFO_COUNT", 2);
+        game.Set("SugJFdPMKC", 13);
+        string output = game.Run(Game.Round.Concat(new[] { "click GameRewardGetButton", "wait 1", "screen", "click RatingCloseButton" }).ToArray());
+        Assert.Contains("popup PopupRating", Game.LastScreen(output));
+        Assert.Null(game.Pref("RATING_SHOWN"));
+
+        game.Set("SugJFdPMKC", 28);
+        output = game.Run(Game.Round.Concat(new[] { "click GameRewardGetButton", "wait 1", "click RateButton" }).ToArray());
+        Assert.Contains("url opened: https://play.google.com/store/apps/details?id=com.example.gumfly", output);
+        Assert.Equal("1", game.Pref("RATING_SHOWN"));
+    }
+}
