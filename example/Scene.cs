@@ -103,7 +103,7 @@ public static class Scene
     {
         canvas = Make("Canvas").transform;
 
-        Transform lobbyLeft = Panel(ui.lobbyLeftPanel = Make("LobbyLeftPanel", canvas));
+        Transform lobbyLeft = (ui.lobbyLeftPanel = Make("LobbyLeftPanel", canvas)).transform;
         Button<SettingButton>("SettingButton", lobbyLeft, b => b.OnClick);
         GameObject gumButton = Button<GumButton>("GumButton", lobbyLeft, b => b.OnClick).gameObject;
         ui.refreshNewGumIcon = Make("NewGumIcon", gumButton.transform).AddComponent<IconNew>();
@@ -112,7 +112,7 @@ public static class Scene
         LobbyIconCrossPromotion crossIcon = Button<LobbyIconCrossPromotion>("CrossPromotionIcon", lobbyLeft, b => b.OnPressButtonCrossPromotion);
         ui.ImageDorteriaCrossPromotionButtonIcon = crossIcon.gameObject.AddComponent<RawImage>();
 
-        Transform lobbyRight = Panel(ui.lobbyRightPanel = Make("LobbyRightPanel", canvas));
+        Transform lobbyRight = (ui.lobbyRightPanel = Make("LobbyRightPanel", canvas)).transform;
         string[] upgrades = { "Scale", "Power", "CoinBonus" };
         ui.upgradeButtonOn = new GameObject[3];
         ui.upgradeButtonOff = new GameObject[3];
@@ -141,12 +141,17 @@ public static class Scene
             ui.priceOffTexts[i] = Label(name + "PriceOff", ui.upgradeCoinSetOff[i].transform);
             ui.upgradeAdSetOff[i] = AdSet(name + "AdSetOff", off);
         }
-        SetUpgradeTexts(ui.upgradeButtonOn[0].GetComponent<ScaleButton>(), 0, ui);
+        ScaleButton scale = ui.upgradeButtonOn[0].GetComponent<ScaleButton>();
+        (scale.levelText, scale.priceText) = (ui.levelTexts[0], ui.priceTexts[0]);
+        PowerButton power = ui.upgradeButtonOn[1].GetComponent<PowerButton>();
+        (power.levelText, power.priceText) = (ui.levelTexts[1], ui.priceTexts[1]);
+        CoinBonusButton coinBonus = ui.upgradeButtonOn[2].GetComponent<CoinBonusButton>();
+        (coinBonus.levelText, coinBonus.priceText) = (ui.levelTexts[2], ui.priceTexts[2]);
 
-        Transform lobbyCenter = Panel(ui.lobbyCenterPanel = Make("LobbyCenterPanel", canvas));
+        Transform lobbyCenter = (ui.lobbyCenterPanel = Make("LobbyCenterPanel", canvas)).transform;
         Button<StartButton>("StartButton", lobbyCenter, b => b.OnClick);
 
-        Transform gameUp = Panel(ui.gameUpCenterPanel = Make("GameUpCenterPanel", canvas));
+        Transform gameUp = (ui.gameUpCenterPanel = Make("GameUpCenterPanel", canvas)).transform;
         Transform gage = (ui.uiBoosterGageObj = Make("BoosterGage", gameUp)).transform;
         ui.uiBoosterGageProgressBar = Make("BoosterGageBar", gage).AddComponent<Image>();
         ui.textBoosterStep1 = StepText("BoosterStep1", gage, "x1");
@@ -162,7 +167,7 @@ public static class Scene
         ui.buttonBoosterStep1 = Make("BoostButtonStep1", boost.transform, null, false);
         ui.buttonBoosterStep3 = Make("BoostButtonStep3", boost.transform, null, false);
 
-        Transform gameRight = Panel(ui.gameRightPanel = Make("GameRightPanel", canvas));
+        Transform gameRight = (ui.gameRightPanel = Make("GameRightPanel", canvas)).transform;
         Button<ResetButton>("ResetButton", gameRight, b => b.OnClick);
         Button<MoneyCheatButton>("MoneyCheatButton", gameRight, b => b.OnClick);
         Button<AimingCheatButton>("AimingCheatButton", gameRight, b => b.OnClick);
@@ -171,7 +176,7 @@ public static class Scene
         Label("DebugBirdCountText", gameRight).gameObject.AddComponent<DebugBirdCountText>();
         Label("DebugVeloText", gameRight).gameObject.AddComponent<DebugVeloText>();
 
-        Transform gameCenter = Panel(ui.gameCenterPanel = Make("GameCenterPanel", canvas));
+        Transform gameCenter = (ui.gameCenterPanel = Make("GameCenterPanel", canvas)).transform;
         ui.aimingBoard = Make("AimingBoard", gameCenter, null, false);
         ui.aimingArrowRoot = Make("AimingArrowRoot", ui.aimingBoard.transform).transform;
         ui.aimingArrow = Make("AimingArrow", ui.aimingArrowRoot).transform;
@@ -185,7 +190,7 @@ public static class Scene
         Label("TutorialBoostText", ui.tutorialBoost.transform, "Tap BOOST!");
 
         ui.resultTextPanel = Make("ResultTextPanel", canvas, null, false);
-        Transform resultCenter = Panel(ui.resultCenterPanel = Make("ResultCenterPanel", canvas));
+        Transform resultCenter = (ui.resultCenterPanel = Make("ResultCenterPanel", canvas)).transform;
         ui.birdNotice = Make("BirdNotice", resultCenter, null, false);
         Label("BirdNoticeText", ui.birdNotice.transform, "NEW BIRD!");
         ui.birdNoticeIconRoot = Make("BirdNoticeIconRoot", ui.birdNotice.transform).transform;
@@ -202,7 +207,9 @@ public static class Scene
         ui.catchedBirdCounts = new int[24];
 
         GumPanel gumPanel = (ui.gumPanel = Make("GumPanel", canvas, null, false)).AddComponent<GumPanel>();
-        gumPanel.contentRt = Make("GumContent", gumPanel.transform).AddComponent<RectTransform>();
+        GameObject content = new GameObject("GumContent", typeof(RectTransform));
+        content.transform.SetParent(gumPanel.transform, false);
+        gumPanel.contentRt = (RectTransform)content.transform;
         gumPanel.gridRoot = Make("GumGrid", gumPanel.contentRt).transform;
         gumPanel.gumItemPrefab = GumItemPrefab();
         ui.gumBackButton = Button<GumPanelBackButton>("GumBackButton", canvas, b => b.OnClick).gameObject;
@@ -369,18 +376,6 @@ public static class Scene
         return Prefab(map);
     }
 
-    static void SetUpgradeTexts(ScaleButton scale, int i, UIManager ui)
-    {
-        scale.levelText = ui.levelTexts[0];
-        scale.priceText = ui.priceTexts[0];
-        PowerButton power = ui.upgradeButtonOn[1].GetComponent<PowerButton>();
-        power.levelText = ui.levelTexts[1];
-        power.priceText = ui.priceTexts[1];
-        CoinBonusButton coin = ui.upgradeButtonOn[2].GetComponent<CoinBonusButton>();
-        coin.levelText = ui.levelTexts[2];
-        coin.priceText = ui.priceTexts[2];
-    }
-
     // A tap on a toggle of a group turns it on and the others off; a tap on the one that is on changes nothing.
     public static void Tap(Toggle toggle)
     {
@@ -406,8 +401,6 @@ public static class Scene
         point.position = new Vector3(x, y, 0f);
         return point;
     }
-
-    static Transform Panel(GameObject panel) => panel.transform;
 
     static GameObject Prefab(GameObject go) => EngineLoop.Prefab(go);
 

@@ -62,6 +62,22 @@ public class LobbyTests
     }
 
     [Fact]
+    public void WhatCostsMoreThanTheCoinsIsShownOffAndCannotBeBought()
+    {
+        using Game game = Game.Returning();
+        game.Set(Coins, "110");
+        string output = game.Run("click PowerButton", "click ScaleButton", "click GumButton", "screen");
+        string[] screen = Game.LastScreen(output);
+        Assert.Contains("text ScaleLevelOff: LV 2", screen);
+        Assert.Contains("text PowerLevelOff: LV 1", screen);
+        Assert.Contains("text PowerPriceOff: 120", screen);
+        Assert.DoesNotContain("button PowerButton", screen);
+        Assert.Contains("text GumInactivePrice: 800", screen);
+        Assert.DoesNotContain("button GumBuyCoinButton", screen);
+        Assert.Equal("10", game.Pref(Coins));
+    }
+
+    [Fact]
     public void TheGdprNoticeShowsOnceAndItsLinkOpensThePolicy()
     {
         using Game game = new Game();

@@ -104,6 +104,20 @@ public class ServiceTests
     }
 
     [Fact]
+    public void TheTablesCanTurnOffTheBannerAndTheRewardedAds()
+    {
+        using Game game = Game.Returning();
+        JObject tables = JObject.Parse(Tables(1, 50));
+        tables["header"]["EnableBanner"] = 0;
+        tables["header"]["EnableRewardAd"] = 0;
+        game.Set("Table", tables.ToString());
+        string output = game.Run("wait 0.5", "click GumButton", "wait 0.1", "click GumBuyAdButton", "wait 0.1", "screen");
+        Assert.DoesNotContain("banner shown", output);
+        Assert.DoesNotContain("ad shown: rewarded video", output);
+        Assert.Contains("button GumBuyAdButton (gray)", Game.LastScreen(output));
+    }
+
+    [Fact]
     public void AnalyticsTellTheSessionTheLaunchFunnelOnceAndEachRound()
     {
         using Game game = new Game();

@@ -4,7 +4,6 @@ using UnityEngine;
 public class IronSource
 {
     public static readonly IronSource Agent = new IronSource();
-    public static bool adsAvailable = true; // tests may switch ads off
     public static bool bannerShown;
 
     public void reportAppStarted() { }
@@ -15,28 +14,18 @@ public class IronSource
     public void onApplicationPause(bool isPaused) { }
 
     public void loadInterstitial() { }
-    public bool isInterstitialReady() => adsAvailable;
+    public bool isInterstitialReady() => true;
 
     public void showInterstitial()
     {
-        if (!adsAvailable)
-        {
-            IronSourceEvents.InterstitialShowFailed(new IronSourceError(509, "No ads to show"));
-            return;
-        }
         EngineLoop.Device("ad shown: interstitial");
         IronSourceEvents.InterstitialShown();
     }
 
-    public bool isRewardedVideoAvailable() => adsAvailable;
+    public bool isRewardedVideoAvailable() => true;
 
     public void showRewardedVideo()
     {
-        if (!adsAvailable)
-        {
-            IronSourceEvents.RewardedVideoShowFailed(new IronSourceError(509, "No ads to show"));
-            return;
-        }
         EngineLoop.Device("ad shown: rewarded video");
         IronSourceEvents.RewardedVideoShown(new IronSourcePlacement("Reward", 1));
     }

@@ -24,16 +24,12 @@ public static class IronSourceEvents
         EngineLoop.Post(() => onRewardedVideoAdClosedEvent?.Invoke());
     }
 
-    internal static void RewardedVideoShowFailed(IronSourceError error) => EngineLoop.Post(() => onRewardedVideoAdShowFailedEvent?.Invoke(error));
-
     internal static void InterstitialShown()
     {
         EngineLoop.Post(() => onInterstitialAdOpenedEvent?.Invoke());
         EngineLoop.Post(() => onInterstitialAdShowSucceededEvent?.Invoke());
         EngineLoop.Post(() => onInterstitialAdClosedEvent?.Invoke());
     }
-
-    internal static void InterstitialShowFailed(IronSourceError error) => EngineLoop.Post(() => onInterstitialAdShowFailedEvent?.Invoke(error));
 
     internal static void BannerLoaded() => EngineLoop.Post(() => onBannerAdLoadedEvent?.Invoke());
 }

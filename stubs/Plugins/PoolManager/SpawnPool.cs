@@ -7,7 +7,7 @@ namespace PathologicalGames
     public class SpawnPool : MonoBehaviour
     {
         public string poolName = "";
-        readonly Dictionary<Transform, Transform> prefabOf = new Dictionary<Transform, Transform>();
+        readonly Dictionary<Transform, GameObject> prefabOf = new Dictionary<Transform, GameObject>();
         readonly List<Transform> despawned = new List<Transform>();
 
         void Awake()
@@ -21,18 +21,13 @@ namespace PathologicalGames
             if (PoolManager.Pools.TryGetValue(poolName, out SpawnPool pool) && pool == this) PoolManager.Pools.Remove(poolName);
         }
 
-        public Transform Spawn(GameObject prefab)
-        {
-            return Spawn(prefab.transform);
-        }
-
         // Reuses a despawned copy of the prefab, else instantiates one.
-        public Transform Spawn(Transform prefab)
+        public Transform Spawn(GameObject prefab)
         {
             despawned.RemoveAll(t => t == null);
             Transform inst = despawned.Find(t => prefabOf[t] == prefab);
             if (inst != null) despawned.Remove(inst);
-            else prefabOf[inst = Instantiate(prefab.gameObject).transform] = prefab;
+            else prefabOf[inst = Instantiate(prefab).transform] = prefab;
             inst.SetParent(transform);
             inst.gameObject.SetActive(true);
             return inst;

@@ -6,8 +6,8 @@ namespace Spine.Unity
     public class SkeletonAnimation : MonoBehaviour
     {
         public SkeletonDataAsset skeletonDataAsset;
-        Spine.AnimationState state;
-        Skeleton skel;
+        [System.NonSerialized] Spine.AnimationState state;
+        [System.NonSerialized] Skeleton skel;
 
         public Spine.AnimationState AnimationState => state ?? (state = new Spine.AnimationState());
         public Skeleton skeleton => skel ?? (skel = new Skeleton());
