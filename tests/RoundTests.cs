@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xunit;
 
@@ -91,8 +92,10 @@ public class RoundTests
     {
         using Game game = Game.Returning();
         string output = game.Run("click MoneyCheatButton", "click ScaleButton", "click PowerButton", "click CoinBonusButton", "screen",
-            "click StartButton", "wait 1", "screen");
+            "click StartButton", "wait 1", "screen", "press", "wait 0.2", "release", "wait 40", "screen");
         var screens = Game.Screens(output);
+        int earned = new[] { "Bird", "Distance" }.Sum(k => int.Parse(screens[2].First(l => l.StartsWith("text " + k + "CoinText: ")).Split(": ")[1]));
+        Assert.Contains("text AddCoinText: " + (int)Math.Round(earned * 1.1, MidpointRounding.ToEven), screens[2]);
         Assert.Contains("text ScaleLevel: LV 2", screens[0]);
         Assert.Contains("text ScalePrice: 175", screens[0]);
         Assert.Contains("text PowerPrice: 210", screens[0]);
