@@ -23,7 +23,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public string tag { get; set; } = "Untagged";
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.p is null || transform.p.go.activeInHierarchy);
 
         public void SetActive(bool value)

@@ -14,7 +14,6 @@ namespace UnityEngine.Events
         readonly List<Delegate> calls = new List<Delegate>();
 
         protected void Add(Delegate call) => calls.Add(call);
-        protected void Remove(Delegate call) => calls.Remove(call);
 
         protected void Call(params object[] args)
         {
@@ -38,7 +37,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => Add(call);
-        public void RemoveListener(UnityAction call) => Remove(call);
         public void Invoke() => Call();
     }
 
@@ -46,7 +44,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
         public void Invoke(T0 arg0) => Call(arg0);
     }
 }
