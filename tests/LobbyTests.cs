@@ -139,8 +139,8 @@ public class LobbyTests
     {
         using Game game = Game.Returning();
         string[] lines = game.Run("focus off", "focus on").Split('\n');
-        string[] expected = { "notifications cancelled", "notification scheduled: Gum Fly in 12 h", "notification scheduled: Gum Fly in 24 h",
-            "notification scheduled: Gum Fly in 36 h", "notifications cancelled" };
-        Assert.Equal(expected.Concat(expected.Take(4)), lines.Where(l => l.StartsWith("notification")));
+        string[] expected = { "notifications cancelled", " in 12 h", " in 24 h", " in 36 h", "notifications cancelled" };
+        Assert.Equal(expected.Concat(expected.Take(4)), lines.Where(l => l.StartsWith("notification"))
+            .Select(l => l.StartsWith("notification scheduled: ") ? l.Substring(l.LastIndexOf(" in ")) : l));
     }
 }

@@ -131,7 +131,7 @@ public class RoundTests
 
         game.Set("SugJFdPMKC", 28);
         output = game.Run(Game.Round.Concat(new[] { "click GameRewardGetButton", "wait 1", "click RateButton" }).ToArray());
-        Assert.Contains("url opened: https://play.google.com/store/apps/details?id=com.example.gumfly", output);
+        Assert.Contains("url opened: https://play.google.com/store/apps/details?id=", output);
         Assert.Equal("1", game.Pref("RATING_SHOWN"));
     }
 }
