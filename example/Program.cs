@@ -21,10 +21,7 @@ public static class Program
             string arg = words.Length > 1 ? words[1].Trim() : "";
             switch (words[0])
             {
-                case "wait":
-                    int frames = Mathf.RoundToInt(float.Parse(arg, CultureInfo.InvariantCulture) * 60f);
-                    for (int i = 0; i < frames && !EngineLoop.QuitRequested; i++) EngineLoop.Frame();
-                    break;
+                case "wait": EngineLoop.Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
                 case "click": Click(arg); break;
                 case "press": Input.SetMouseButton(true); EngineLoop.Frame(); break;
                 case "release": Input.SetMouseButton(false); EngineLoop.Frame(); break;
