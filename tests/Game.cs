@@ -8,6 +8,9 @@ using Newtonsoft.Json.Linq;
 // Runs the start (example/) in its own process and folder, as a player would: commands in, what it prints out.
 public sealed class Game : IDisposable
 {
+    // The prefs key that the coin total is saved under.
+    public const string Coins = "REQjHLZgKELONG";
+
     public readonly string Folder = Directory.CreateTempSubdirectory("game").FullName;
     public readonly Dictionary<string, string> Environment = new Dictionary<string, string>
     {

@@ -4,8 +4,6 @@ using Xunit;
 // The lobby, its panels and popups, and what is kept between launches.
 public class LobbyTests
 {
-    const string Coins = "REQjHLZgKELONG";
-
     [Fact]
     public void LaunchShowsTheLobbyWithUpgradePricesFromTheTables()
     {
@@ -37,7 +35,7 @@ public class LobbyTests
         Assert.Contains("player: skin gum01, animation idle", screens[4]);
         Assert.DoesNotContain("panel GumPanel", screens[5]);
         Assert.Contains("analytics: gum_changed from=1 to=2", output);
-        Assert.Equal("9500", game.Pref(Coins));
+        Assert.Equal("9500", game.Pref(Game.Coins));
         Assert.Equal("1", game.Pref("kMalmTmrgS2"));
 
         for (int i = 0; i < 6; i++) game.Set("kMalmTmrgS" + i, 1);
@@ -65,7 +63,7 @@ public class LobbyTests
     public void WhatCostsMoreThanTheCoinsIsShownOffAndCannotBeBought()
     {
         using Game game = Game.Returning();
-        game.Set(Coins, "110");
+        game.Set(Game.Coins, "110");
         string output = game.Run("click PowerButton", "click ScaleButton", "click GumButton", "screen");
         string[] screen = Game.LastScreen(output);
         Assert.Contains("text ScaleLevelOff: LV 2", screen);
@@ -74,7 +72,7 @@ public class LobbyTests
         Assert.DoesNotContain("button PowerButton", screen);
         Assert.Contains("text GumInactivePrice: 800", screen);
         Assert.DoesNotContain("button GumBuyCoinButton", screen);
-        Assert.Equal("10", game.Pref(Coins));
+        Assert.Equal("10", game.Pref(Game.Coins));
     }
 
     [Fact]
@@ -114,12 +112,12 @@ public class LobbyTests
         using Game game = Game.Returning();
         game.Run(Game.Round.Concat(new[] { "click GameRewardGetButton", "wait 1", "click MoneyCheatButton", "click PowerButton",
             "click GumButton", "click GumBuyCoinButton", "click GumBackButton", "click SettingButton", "click SoundToggleOff" }).ToArray());
-        string coins = game.Pref(Coins);
+        string coins = game.Pref(Game.Coins);
         string[] screen = Game.LastScreen(game.Run("screen"));
         Assert.Contains("text PowerLevel: LV 2", screen);
         Assert.Contains("player: skin gum02, animation idle", screen);
         Assert.Contains("music: bgm1, volume 0", screen);
-        Assert.Equal(coins, game.Pref(Coins));
+        Assert.Equal(coins, game.Pref(Game.Coins));
         Assert.Equal("1", game.Pref("SugJFdPMKC"));
         Assert.NotEqual("1", game.Pref("ItRvIBwbKx"));
     }
@@ -129,9 +127,9 @@ public class LobbyTests
     {
         using Game game = Game.Returning();
         game.Run("click MoneyCheatButton", "click DeleteCheatButton");
-        Assert.Null(game.Pref(Coins));
+        Assert.Null(game.Pref(Game.Coins));
         game.Run("click MoneyCheatButton", "click DeleteCheatButton", "focus off");
-        Assert.Equal("10300", game.Pref(Coins));
+        Assert.Equal("10300", game.Pref(Game.Coins));
     }
 
     [Fact]

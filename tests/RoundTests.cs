@@ -5,8 +5,6 @@ using Xunit;
 // A round from the lobby to the game reward, the boost, the reward's choices, and the upgrades it pays for.
 public class RoundTests
 {
-    const string Coins = "REQjHLZgKELONG";
-
     [Fact]
     public void ARoundFliesCatchesBirdsLandsAndOffersTheGameReward()
     {
@@ -68,7 +66,7 @@ public class RoundTests
         Assert.Contains("popup PopupInfo", screens[1]);
         int first = int.Parse(output.Split("game_ended coin=")[1].Split(' ')[0]);
         int second = int.Parse(output.Split("game_ended coin=")[2].Split(' ')[0]);
-        Assert.Equal((300 + first + second).ToString(), game.Pref(Coins));
+        Assert.Equal((300 + first + second).ToString(), game.Pref(Game.Coins));
     }
 
     [Fact]
@@ -79,7 +77,7 @@ public class RoundTests
         string output = game.Run(Game.Round.Concat(new[] { "click GameRewardAdButton", "wait 1" }).ToArray());
         Assert.Contains("ad shown: rewarded video", output);
         Assert.Contains("analytics: game_ended coin=564 is_ad=True", output);
-        Assert.Equal("864", game.Pref(Coins));
+        Assert.Equal("864", game.Pref(Game.Coins));
 
         var plays = Enumerable.Range(0, 5).SelectMany(i => Game.Round.Skip(1).Concat(new[] { "click GameRewardGetButton", "wait 1" }));
         output = game.Run(plays.ToArray());
@@ -102,7 +100,7 @@ public class RoundTests
         Assert.Contains("text CoinBonusPrice: 255", screens[0]);
         Assert.Contains(screens[1], l => l.StartsWith("Power : 1155 / "));
         Assert.Contains("analytics: upgrade_completed upgrade=1 cost_type=Coin", output);
-        Assert.Equal("9930", game.Pref(Coins));
+        Assert.Equal("9930", game.Pref(Game.Coins));
     }
 
     [Fact]

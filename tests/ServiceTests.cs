@@ -8,8 +8,6 @@ using Xunit;
 // The remote tables, the away reward, the debug tools and the outside services: game log, ads, analytics.
 public class ServiceTests
 {
-    const string Coins = "REQjHLZgKELONG";
-
     static string Tables(int version, int scaleCost)
     {
         JObject tables = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Tables", "MainTable.json")));
@@ -50,13 +48,13 @@ public class ServiceTests
         Assert.Contains("popup PopupReward", screens[0]);
         Assert.Contains("text RewardCoinText: 60", screens[0]);
         Assert.DoesNotContain("popup PopupReward", screens[1]);
-        Assert.Equal("360", game.Pref(Coins));
+        Assert.Equal("360", game.Pref(Game.Coins));
         Assert.InRange(int.Parse(game.Pref("CoinBonusTick")), DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 30, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 
         game.Set("CoinBonusTick", (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1000);
         output = game.Run("wait 0.5", "click RewardAdButton", "wait 0.5");
         Assert.Contains("ad shown: rewarded video", output);
-        Assert.Equal("540", game.Pref(Coins));
+        Assert.Equal("540", game.Pref(Game.Coins));
     }
 
     [Fact]
@@ -73,7 +71,7 @@ public class ServiceTests
         Assert.Contains(screens[3], l => l.StartsWith("text DebugVeloText: ") && l.Length > 25);
         Assert.Contains("Power : 2200 / Degree : 45", screens[3]);
         Assert.Contains(screens[4], l => l.StartsWith("text DebugBirdCountText: Bird : ") && l != "text DebugBirdCountText: Bird : 0");
-        Assert.True(long.Parse(game.Pref(Coins)) > 10300);
+        Assert.True(long.Parse(game.Pref(Game.Coins)) > 10300);
     }
 
     [Fact]
