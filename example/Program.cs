@@ -28,6 +28,7 @@ public static class Program
                 case "key": Input.PressKey(Enum.Parse<KeyCode>(arg)); EngineLoop.Frame(); break;
                 case "focus": EngineLoop.Send("OnApplicationFocus", arg == "on"); break;
                 case "pause": EngineLoop.Send("OnApplicationPause", arg == "on"); break;
+                case "network": Application.internetReachability = arg == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; break;
                 case "screen": Screen(); break;
                 default: Console.WriteLine("unknown command: " + line); break;
             }

@@ -304,6 +304,7 @@ public class AdManager : MonoSingleton<AdManager>
     void InterstitialAdShowFailedEvent(IronSourceError error)
     {
         Debug.Log("InterstitialAdShowFailedEvent / " + error);
+        isInterstitialAdShowing = false;
     }
 
     void InterstitialAdClickedEvent()
@@ -319,6 +320,7 @@ public class AdManager : MonoSingleton<AdManager>
     void InterstitialAdClosedEvent()
     {
         Debug.Log("InterstitialAdClosedEvent");
+        isInterstitialAdShowing = false;
 
         AppEventManager.m_TempBox.interstitialShowCountForInitialFunnel++; 
         int index = 8;
@@ -379,9 +381,16 @@ public class AdManager : MonoSingleton<AdManager>
             return ;   
 
         // Shows an interstitial only after at least 5 plays, and never right after a game reward
-        // was taken; the counter is reset before the ad is shown.
+        // was taken; the counter is reset before the ad is shown. With none ready, a new load
+        // starts and the counter stays, so a later play shows it.
         if( GameDataManager.playCountAfterInterstitialAd >= 5 && GameDataManager.isAfterGameReward == false)
         {
+            if (!IronSource.Agent.isInterstitialReady())
+            {
+                IronSource.Agent.loadInterstitial();
+                return;
+            }
+
             GameDataManager.playCountAfterInterstitialAd = 0;
 
             // Send Event

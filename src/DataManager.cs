@@ -81,6 +81,7 @@ public class DataManager : MonoSingleton<DataManager>
 		{
 			Debug.LogWarning("Need network");
 		}
+		wwwfirebaseDBConnecting.Dispose();
 
 		MonoSingleton<GamePlayManager>.Instance.CheckPopupWhenFirstAppLaunch();
 	}
@@ -96,6 +97,7 @@ public class DataManager : MonoSingleton<DataManager>
 			ObscuredPrefs.SetString("Table", www.text);
 			ProcessData(www.text);
 		}
+		www.Dispose();
 	}
 	
     void ProcessData(string jsonText)

@@ -519,7 +519,8 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
         yield return new WaitForSeconds(2f);
 
         MonoSingleton<EffectManager>.Instance.DespawnOmgCameraEff();
-        bulletGum.GetComponent<BulletGum>().effGumOmg.SetActive(false);
+        if (bulletGum != null)
+            bulletGum.GetComponent<BulletGum>().effGumOmg.SetActive(false);
     }
 
     public void DestroyFireBullet()

@@ -53,5 +53,6 @@ public class GameServerLogManager : MonoSingleton<GameServerLogManager>
         {
             Debug.LogWarning(www.error);
         }
+        www.Dispose();
     }
 }

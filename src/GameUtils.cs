@@ -189,8 +189,9 @@ public class GameUtils : MonoBehaviour
 
     public static string GetThousandCommaText(int data)
     {
-        // Groups thousands with the current culture's separator, so 1234567 becomes 1,234,567.
-        return string.Format("{0:#,###}", data);
+        // Groups thousands with the current culture's separator, so 1234567 becomes 1,234,567 and 0
+        // stays 0.
+        return string.Format("{0:#,##0}", data);
     }
 
     public static float GetWeightScale(int weightIndex)
@@ -352,7 +353,7 @@ public class GameUtils : MonoBehaviour
 
     public static Vector3 RadianToVector3(float radian)
     {
-        return new Vector3(0f, 0f, (float)Math.Cos((double)radian));
+        return new Vector3((float)Math.Cos((double)radian), (float)Math.Sin((double)radian), 0f);
     }
 
     public static Vector3 DegreeToVector3(float degree)

@@ -216,9 +216,9 @@ public class Map : MonoBehaviour
 		{
 			for(int y=0; y<maxLineInColumn; y++)
 			{
-				// The check is strict, so up to spawnMaxCount+1 birds can spawn if the grid has
-				// room. The grid itself also caps the count at columnLength*maxLineInColumn.
-				if(spawnCount > spawnMaxCount)
+				// Stops at spawnMaxCount birds. The grid itself also caps the count at
+				// columnLength*maxLineInColumn.
+				if(spawnCount >= spawnMaxCount)
 					return;
 
 				int birdTypeIndex = 0;

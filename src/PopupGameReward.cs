@@ -82,8 +82,8 @@ public class PopupGameReward : Popup
 	}
 
 	/// <summary>
-	/// Closing without the ad pays the normal reward through OnClickGet. That call already closes
-	/// the popup and continues the flow, and both happen again here.
+	/// Closing without the ad pays the normal reward through OnClickGet, which also closes the
+	/// popup and continues the flow.
 	/// </summary>
 	public override void OnClickClose()
 	{
@@ -92,8 +92,5 @@ public class PopupGameReward : Popup
 		// 광고버튼을 누르지 않고 닫히는 경우 nomal reward process //
 		//////////////////////////////////////////////////////////////
 		OnClickGet();
-
-		MonoSingleton<GamePlayManager>.Instance.ContinueResultFlow3();
-		base.OnClickClose();
 	}
 }

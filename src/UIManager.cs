@@ -120,8 +120,8 @@ public class UIManager : MonoSingleton<UIManager>
 		if (CM_main.instance.isCrossPromotionSuceess && CM_main.instance.CM_SmallIcon) {
 			if(ImageDorteriaCrossPromotionButtonIcon) {
 				ImageDorteriaCrossPromotionButtonIcon.gameObject.SetActive (true);
+				ImageDorteriaCrossPromotionButtonIcon.texture = CM_main.instance.CM_SmallIcon;
 			}
-			ImageDorteriaCrossPromotionButtonIcon.texture = CM_main.instance.CM_SmallIcon;
 		}
 		else if(ImageDorteriaCrossPromotionButtonIcon) {
 			ImageDorteriaCrossPromotionButtonIcon.gameObject.SetActive (false);

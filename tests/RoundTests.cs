@@ -11,7 +11,7 @@ public class RoundTests
         using Game game = Game.Returning();
         game.Environment["UNITY_SEED"] = "3";
         string output = game.Run("click AimingCheatButton", "click StartButton", "wait 1.5", "screen", "press", "wait 0.2", "release",
-            "wait 10.5", "screen", "wait 3", "screen", "wait 4", "screen", "click GameRewardGetButton", "wait 1");
+            "wait 10.5", "screen", "wait 1.5", "screen", "wait 5.5", "screen", "click GameRewardGetButton", "wait 1");
         var screens = Game.Screens(output);
         Assert.Contains("panel TutorialPanel", screens[0]);
         Assert.Contains("player: skin gum01, animation Gum_loop", screens[0]);
@@ -20,11 +20,11 @@ public class RoundTests
         Assert.Contains("text FlagDistance: 582 ft", screens[1]);
         Assert.Contains("text BirdResultCount: x3", screens[2]);
         Assert.Contains("popup PopupGameReward", screens[3]);
-        Assert.Contains("text BirdCoinText: 44", screens[3]);
+        Assert.Contains("text BirdCoinText: 20", screens[3]);
         Assert.Contains("text DistanceCoinText: 97", screens[3]);
-        Assert.Contains("text AddCoinText: 141", screens[3]);
-        Assert.Contains("text GameRewardCoinText: 282", screens[3]);
-        Assert.Contains("analytics: game_ended coin=282 is_ad=False power_range=Full angle_range=Middle auto_release=False high_score=True", output);
+        Assert.Contains("text AddCoinText: 117", screens[3]);
+        Assert.Contains("text GameRewardCoinText: 234", screens[3]);
+        Assert.Contains("analytics: game_ended coin=234 is_ad=False power_range=Full angle_range=Middle auto_release=False high_score=True", output);
         Assert.Equal("194", game.Pref("ItRvIBwbKx").Split('.')[0]);
     }
 
@@ -59,7 +59,7 @@ public class RoundTests
         using Game game = Game.Returning();
         game.Environment["UNITY_SEED"] = "3";
         var rounds = Game.Round.Concat(new[] { "click GameRewardGetButton", "wait 1", "screen" }).ToList();
-        string output = game.Run(rounds.Concat(Game.Round).Concat(new[] { "click GameRewardCloseButton", "wait 1", "screen" }).ToArray());
+        string output = game.Run(Game.Round.Concat(new[] { "click GameRewardCloseButton", "wait 1", "screen" }).Concat(rounds).ToArray());
         var screens = Game.Screens(output);
         Assert.Contains("panel LobbyCenterPanel", screens[0]);
         Assert.Contains("popup PopupInfo", screens[0]);
@@ -76,13 +76,24 @@ public class RoundTests
         game.Environment["UNITY_SEED"] = "3";
         string output = game.Run(Game.Round.Concat(new[] { "click GameRewardAdButton", "wait 1" }).ToArray());
         Assert.Contains("ad shown: rewarded video", output);
-        Assert.Contains("analytics: game_ended coin=564 is_ad=True", output);
-        Assert.Equal("864", game.Pref(Game.Coins));
+        Assert.Contains("analytics: game_ended coin=468 is_ad=True", output);
+        Assert.Equal("768", game.Pref(Game.Coins));
 
         var plays = Enumerable.Range(0, 5).SelectMany(i => Game.Round.Skip(1).Concat(new[] { "click GameRewardGetButton", "wait 1" }));
         output = game.Run(plays.ToArray());
         Assert.Single(output.Split('\n'), "ad shown: interstitial");
         Assert.Contains("analytics: interstitial_watching_completed", output);
+
+        // No interstitial loads while offline at launch: the fifth play starts a new load instead of counting one
+        // as shown, the sixth shows it, and after it closes the away reward can open again.
+        game.Environment["UNITY_OFFLINE"] = "1";
+        game.Set("GDPR_SHOWN", 0);
+        game.Set("CoinBonusTick", (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1000);
+        plays = Enumerable.Range(0, 6).SelectMany(i => Game.Round.Skip(1).Concat(new[] { "click GameRewardGetButton", "wait 1" }));
+        output = game.Run(new[] { "wait 0.5", "click GdprCloseButton", "network on" }.Concat(plays).Concat(new[] { "focus on", "wait 0.5", "screen" }).ToArray());
+        Assert.Single(output.Split('\n'), l => l.StartsWith("analytics: interstitial_watching_started"));
+        Assert.True(output.IndexOf("ad shown: interstitial") > output.IndexOf("session_play_count=6"));
+        Assert.Contains("popup PopupReward", Game.LastScreen(output));
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Application (engine not rebuilt): reachability from UNITY_OFFLINE, OpenURL printed, Quit ends the loop.
+// Stand-in for the Unity engine's Application (engine not rebuilt): reachability from UNITY_OFFLINE until the start sets it, OpenURL printed, Quit ends the loop.
 using System;
 
 namespace UnityEngine
@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
-        public static NetworkReachability internetReachability => Environment.GetEnvironmentVariable("UNITY_OFFLINE") == "1"
+        public static NetworkReachability internetReachability = Environment.GetEnvironmentVariable("UNITY_OFFLINE") == "1"
             ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static void OpenURL(string url) => EngineLoop.Device("url opened: " + url);

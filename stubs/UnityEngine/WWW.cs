@@ -5,7 +5,7 @@ using UnityEngine.Networking;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : System.IDisposable
     {
         readonly Task<(string text, string error)> request;
 
@@ -17,5 +17,6 @@ namespace UnityEngine
         public string error => request.Result.error;
 
         internal void Wait() => request.Wait();
+        public void Dispose() { }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the ironSource ads SDK agent (SDK not in the repo): a rewarded video and an interstitial are always ready.
+// Stand-in for the ironSource ads SDK agent (SDK not in the repo): a rewarded video is always ready; an interstitial loads
+// while the device has network, and a shown one must be loaded again.
 using UnityEngine;
 
 public class IronSource
@@ -13,13 +14,21 @@ public class IronSource
     public void init(string appKey, params string[] adUnits) { }
     public void onApplicationPause(bool isPaused) { }
 
-    public void loadInterstitial() { }
-    public bool isInterstitialReady() => true;
+    bool interstitialLoaded;
+
+    public void loadInterstitial()
+    {
+        interstitialLoaded = Application.internetReachability != NetworkReachability.NotReachable;
+        IronSourceEvents.InterstitialLoaded(interstitialLoaded);
+    }
+
+    public bool isInterstitialReady() => interstitialLoaded;
 
     public void showInterstitial()
     {
-        EngineLoop.Device("ad shown: interstitial");
-        IronSourceEvents.InterstitialShown();
+        if (interstitialLoaded) EngineLoop.Device("ad shown: interstitial");
+        IronSourceEvents.InterstitialShown(interstitialLoaded);
+        interstitialLoaded = false;
     }
 
     public bool isRewardedVideoAvailable() => true;

@@ -24,8 +24,19 @@ public static class IronSourceEvents
         EngineLoop.Post(() => onRewardedVideoAdClosedEvent?.Invoke());
     }
 
-    internal static void InterstitialShown()
+    internal static void InterstitialLoaded(bool loaded) => EngineLoop.Post(() =>
     {
+        if (loaded) onInterstitialAdReadyEvent?.Invoke();
+        else onInterstitialAdLoadFailedEvent?.Invoke(new IronSourceError(520, "No internet connection"));
+    });
+
+    internal static void InterstitialShown(bool loaded)
+    {
+        if (!loaded)
+        {
+            EngineLoop.Post(() => onInterstitialAdShowFailedEvent?.Invoke(new IronSourceError(509, "No ads to show")));
+            return;
+        }
         EngineLoop.Post(() => onInterstitialAdOpenedEvent?.Invoke());
         EngineLoop.Post(() => onInterstitialAdShowSucceededEvent?.Invoke());
         EngineLoop.Post(() => onInterstitialAdClosedEvent?.Invoke());
