@@ -26,8 +26,12 @@ public class IronSource
 
     public void showInterstitial()
     {
-        if (interstitialLoaded) EngineLoop.Device("ad shown: interstitial");
-        IronSourceEvents.InterstitialShown(interstitialLoaded);
+        if (interstitialLoaded)
+        {
+            EngineLoop.Device("ad shown: interstitial");
+            IronSourceEvents.InterstitialShown();
+        }
+        else IronSourceEvents.InterstitialShowFailed();
         interstitialLoaded = false;
     }
 

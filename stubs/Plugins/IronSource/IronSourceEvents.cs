@@ -30,13 +30,11 @@ public static class IronSourceEvents
         else onInterstitialAdLoadFailedEvent?.Invoke(new IronSourceError(520, "No internet connection"));
     });
 
-    internal static void InterstitialShown(bool loaded)
+    internal static void InterstitialShowFailed() =>
+        EngineLoop.Post(() => onInterstitialAdShowFailedEvent?.Invoke(new IronSourceError(509, "No ads to show")));
+
+    internal static void InterstitialShown()
     {
-        if (!loaded)
-        {
-            EngineLoop.Post(() => onInterstitialAdShowFailedEvent?.Invoke(new IronSourceError(509, "No ads to show")));
-            return;
-        }
         EngineLoop.Post(() => onInterstitialAdOpenedEvent?.Invoke());
         EngineLoop.Post(() => onInterstitialAdShowSucceededEvent?.Invoke());
         EngineLoop.Post(() => onInterstitialAdClosedEvent?.Invoke());
