@@ -103,7 +103,7 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
                 {
                     MonoSingleton<AppEventManager>.Instance.SendAppEventPlayerSessionStart(-100, AppEventManager.SessionStartedAs.Relaunched);
                 }
-                else if ((int)(DateTime.Now - Convert.ToDateTime(sessionStartString)).TotalSeconds >= 600)
+                else if ((int)(DateTime.Now - Convert.ToDateTime(sessionStartString)).TotalSeconds >= GameDefine.sessionTimeSec)
                 {
                     MonoSingleton<AppEventManager>.Instance.SendAppEventPlayerSessionStart((int)(DateTime.Now - Convert.ToDateTime(sessionStartString)).TotalHours, AppEventManager.SessionStartedAs.Relaunched);
                 }
@@ -116,7 +116,7 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
                 {
                     MonoSingleton<AppEventManager>.Instance.SendAppEventPlayerSessionStart(-101, AppEventManager.SessionStartedAs.Relaunched);
                 }
-                else if (elapsedSeconds >= 600)
+                else if (elapsedSeconds >= GameDefine.sessionTimeSec)
                 {
                     MonoSingleton<AppEventManager>.Instance.SendAppEventPlayerSessionStart((int)(DateTime.Now - Convert.ToDateTime(sessionEndString)).TotalHours, AppEventManager.SessionStartedAs.Relaunched);
                 }
@@ -807,7 +807,7 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
                 TimeSpan durationTimeSpan = DateTime.UtcNow - appPauseLastTime;
 
                 //.10분이 지난 후 재시작
-                if (durationTimeSpan.TotalSeconds >= 600)
+                if (durationTimeSpan.TotalSeconds >= GameDefine.sessionTimeSec)
                 {
                     Debug.Log("@@@@@@@@@  durationTimeSpan.TotalSeconds / " + durationTimeSpan.TotalSeconds);
 
