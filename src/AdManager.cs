@@ -323,8 +323,7 @@ public class AdManager : MonoSingleton<AdManager>
         isInterstitialAdShowing = false;
 
         AppEventManager.m_TempBox.interstitialShowCountForInitialFunnel++; 
-        int index = 8;
-        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(index, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
+        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(8, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
 
 
         MonoSingleton<AppEventManager>.Instance.SendAppEventInterstitialWatchingCompleted();
@@ -419,8 +418,7 @@ public class AdManager : MonoSingleton<AdManager>
 
 
         // Send Funnel
-        int index = 5;
-        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(index, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
+        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(5, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
     }
 
     public void OnRewardDoubleCoin()

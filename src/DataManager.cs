@@ -130,10 +130,8 @@ public class DataManager : MonoSingleton<DataManager>
 	/// </summary>
 	public void ReadLocalTables()
 	{
-        string configTablesStr = string.Empty;
-
 		// read remote cache
-        configTablesStr = ObscuredPrefs.GetString("Table", string.Empty);
+        string configTablesStr = ObscuredPrefs.GetString("Table", string.Empty);
 
         // read local assets
         if(string.IsNullOrEmpty(configTablesStr))

@@ -126,11 +126,9 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
         GameDataManager.SetSessionStartDateTimeString();
 
         //.1 - INITIAL LAUNCH FUNNEL
-        int tempStep = 0;
-        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(tempStep, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
+        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(0, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
 
-        tempStep = 1;
-        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(tempStep, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
+        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(1, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
 
         Debug.unityLogger.logEnabled = false;
 
@@ -268,7 +266,7 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
     {
         GameDataManager.distance = MonoSingleton<GamePlayManager>.Instance.GetFlyDistance();
 
-        GameObject tempSprite = Instantiate(flagPrefab) as GameObject;
+        GameObject tempSprite = Instantiate(flagPrefab);
         tempSprite.transform.SetParent(flagRoot);
         tempSprite.transform.localPosition = new Vector3(GameDataManager.distance, 0f);
         tempSprite.transform.localScale = Vector3.one;
@@ -282,7 +280,7 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
 
     public void InstantiateFlagHighAndCrown()
     {
-        GameObject tempSprite = Instantiate(flagPrefab) as GameObject;
+        GameObject tempSprite = Instantiate(flagPrefab);
         tempSprite.transform.SetParent(flagRoot);
         tempSprite.transform.localPosition = new Vector3((GameDataManager.highDistance <= 1f) ? -100f : GameDataManager.highDistance, 0f);
         tempSprite.transform.localScale = Vector3.one;
@@ -292,7 +290,7 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
 
         flagHigh = tempSprite;
 
-        GameObject tempSprite2 = Instantiate(crownPrefab) as GameObject;
+        GameObject tempSprite2 = Instantiate(crownPrefab);
         tempSprite2.transform.SetParent(flagHigh.transform);
         tempSprite2.transform.localPosition = new Vector3(0.125f, 1.72f, 0f);
         tempSprite2.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -424,7 +422,7 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
             bulletGum = null;
         }
 
-        bulletGum = Instantiate(prefabBulletGum) as GameObject;
+        bulletGum = Instantiate(prefabBulletGum);
         bulletGum.transform.position = mouthPos.position;
 
 
@@ -829,8 +827,7 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
         if (MonoSingleton<GameDataManager>.Instance.IsFirstSession == false)
             return;
 
-        int tempStep = 9;
-        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(tempStep, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
+        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(9, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
     }
 
     void SendGameEndedInitialFunnel()
@@ -841,7 +838,6 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
         if (MonoSingleton<GameDataManager>.Instance.IsFirstSession == false)
             return;
 
-        int tempStep = 10;
-        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(tempStep, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
+        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(10, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
     }
 }

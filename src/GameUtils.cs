@@ -152,9 +152,7 @@ public class GameUtils : MonoBehaviour
         }
 
         float k = SpecDataManager.GetBoostAddFactor();
-        int nPlusK = (int)((100f + GamePlayManager.currentBulletGumMapIndex * k) * (basicFactor / 1f));
-
-        return nPlusK;
+        return (int)((100f + GamePlayManager.currentBulletGumMapIndex * k) * basicFactor);
     }
 
     /// <summary>
@@ -182,8 +180,7 @@ public class GameUtils : MonoBehaviour
     public static DateTime UnixTimeStampToDateTime(double unixTimeStamp)
     {
         // Unix timestamp is seconds past epoch
-        DateTime dateTime = Epoch.AddSeconds(unixTimeStamp);
-        return dateTime.ToUniversalTime();
+        return Epoch.AddSeconds(unixTimeStamp).ToUniversalTime();
     }
 
 
@@ -229,17 +226,13 @@ public class GameUtils : MonoBehaviour
     public static string GetCurrentGumSkinName()
     {
         // Skin names are 1-based, so equip index 0 gives gum01.
-        int nGumIndex = GameDataManager.gumEquipIndex + 1;
-        return ("gum0" + nGumIndex);
+        return "gum0" + (GameDataManager.gumEquipIndex + 1);
     }
 
     
     public static float GetScaleValueForNoticeBird(int birdIndex)
     {
-        float fScaleValue = 1f;
-        
-
-        return fScaleValue;
+        return 1f;
     }
 
     public static float GetHeightValueForBirdDeadEffect(int birdIndex)
@@ -353,7 +346,7 @@ public class GameUtils : MonoBehaviour
 
     public static Vector3 RadianToVector3(float radian)
     {
-        return new Vector3((float)Math.Cos((double)radian), (float)Math.Sin((double)radian), 0f);
+        return new Vector3((float)Math.Cos(radian), (float)Math.Sin(radian), 0f);
     }
 
     public static Vector3 DegreeToVector3(float degree)
@@ -481,16 +474,14 @@ public class GameUtils : MonoBehaviour
         }
         objCountPerMapBasic += X_ObjectDistFuncCoef;
 
-        float bottomPow = (float)MonoSingleton<DataManager>.Instance.DBDatas.header.InitialSpitPower;
+        float bottomPow = MonoSingleton<DataManager>.Instance.DBDatas.header.InitialSpitPower;
         float topPow = SpecDataManager.GetMaxPower();
         float C_ObjectAdjustFuncCoef = MonoSingleton<DataManager>.Instance.DBDatas.distribution.ObjectAdjustFuncCoef_C;
         float K_ObjectAdjustFuncCoef = MonoSingleton<DataManager>.Instance.DBDatas.distribution.ObjectAdjustFuncCoef_K;
         // Scales by C times (initial power / max power)^K, then truncates. For example, basic 10
         // with C 2, ratio 0.5 and K 1 gives 10.
-        float factor = (float)C_ObjectAdjustFuncCoef * Mathf.Pow((bottomPow / topPow), K_ObjectAdjustFuncCoef);
+        float factor = C_ObjectAdjustFuncCoef * Mathf.Pow((bottomPow / topPow), K_ObjectAdjustFuncCoef);
 
-        int objCountPerMap = (int)(objCountPerMapBasic * factor);
-
-        return objCountPerMap;
+        return (int)(objCountPerMapBasic * factor);
     }
 }

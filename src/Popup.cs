@@ -9,7 +9,7 @@ public class Popup : MonoBehaviour
     public virtual void OnEnable () 
 	{
         float ratio = GameUtils.GetScaleRatio();
-        transform.localScale = new Vector2(1f * ratio, 1f * ratio);
+        transform.localScale = new Vector2(ratio, ratio);
         MonoSingleton<AdManager>.Instance.HideBanner();
 	}
 

@@ -53,10 +53,7 @@ public class PopupGameReward : Popup
 		MonoSingleton<GamePlayManager>.Instance.ContinueResultFlow3();
 
 		// Funnel event for the player declining the ad offer.
-		int mainEvent 							= (int)AppEventManager.InitialLaunchFunnelEvent.Result_Press_NO;
-		AppEventManager.InitialLaunchFunnelParameter parameter1 = AppEventManager.InitialLaunchFunnelParameter.Null;
-		int parameter2 							= 0;
-		MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(mainEvent, parameter1, parameter2);
+		MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel((int)AppEventManager.InitialLaunchFunnelEvent.Result_Press_NO, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
 
 		base.OnClickClose();
 	}
@@ -65,10 +62,7 @@ public class PopupGameReward : Popup
 	{
 		Debug.Log("OnClickAd");
 
-		int mainEvent 							= (int)AppEventManager.InitialLaunchFunnelEvent.Result_Press_Yes;
-		AppEventManager.InitialLaunchFunnelParameter parameter1 = AppEventManager.InitialLaunchFunnelParameter.Null;
-		int parameter2 							= 0;
-		MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(mainEvent, parameter1, parameter2);
+		MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel((int)AppEventManager.InitialLaunchFunnelEvent.Result_Press_Yes, AppEventManager.InitialLaunchFunnelParameter.Null, 0);
 
 		// The doubled payout is handled by the ad manager under GameDoubleCoin; the callback only
 		// continues the flow.

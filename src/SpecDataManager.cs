@@ -32,8 +32,7 @@ public class SpecDataManager : MonoBehaviour
 
     public static void Upgrade(int upgradeIndex)
     {
-        int ruleIndex = 7;
-        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(ruleIndex,
+        MonoSingleton<AppEventManager>.Instance.SendAppEventInitialLaunchFunnel(7,
             AppEventManager.InitialLaunchFunnelParameter.Upgrade, upgradeIndex);
         MonoSingleton<AppEventManager>.Instance.SendAppEventUpgradeCompleted(upgradeIndex,
             AppEventManager.CostType.Coin);
@@ -114,15 +113,12 @@ public class SpecDataManager : MonoBehaviour
 
     public static float GetMaxPower()
     {
-        float power = GetUpgradeValue(1);
-        return power;
+        return GetUpgradeValue(1);
     }
 
     public static float GetMinPower()
     {
-        float max = GetMaxPower();
-        float min = max * MonoSingleton<DataManager>.Instance.DBDatas.header.ConstantMinSpitPowerRatio;
-        return min;
+        return GetMaxPower() * MonoSingleton<DataManager>.Instance.DBDatas.header.ConstantMinSpitPowerRatio;
     }
 
     public static int GetRewardCoin()
@@ -141,11 +137,10 @@ public class SpecDataManager : MonoBehaviour
         }
 
         // For 600 seconds at 0.5 coins per second, value 1.2 and factor 1: 10 + 360 = 370.
-        int ret = 10 +
-                  (int) (gap * MonoSingleton<DataManager>.Instance.DBDatas.header.InitialCoinPerSecondAway *
-                         GetUpgradeValue(2) *
-                         MonoSingleton<DataManager>.Instance.DBDatas.header.ConstantCoinScalingFactor);
-        return ret;
+        return 10 +
+               (int) (gap * MonoSingleton<DataManager>.Instance.DBDatas.header.InitialCoinPerSecondAway *
+                      GetUpgradeValue(2) *
+                      MonoSingleton<DataManager>.Instance.DBDatas.header.ConstantCoinScalingFactor);
     }
 
     public static float GetUpgradeValue(int upgradeIndex)

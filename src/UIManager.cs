@@ -107,7 +107,7 @@ public class UIManager : MonoSingleton<UIManager>
         for (int i = 0; i < popupPrefabs.Length; i++)
         {
             // The popups are built in prefab order, so PopupType values index this array.
-            popups[i] = Instantiate(popupPrefabs[i]) as GameObject;
+            popups[i] = Instantiate(popupPrefabs[i]);
             popups[i].transform.SetParent(popupRoot);
             popups[i].transform.localPosition = Vector3.zero;
             popups[i].transform.localScale = Vector3.one;
@@ -188,7 +188,7 @@ public class UIManager : MonoSingleton<UIManager>
         }
         else {
             float ratio = GameUtils.GetScaleRatio ();
-            popups[(int)type].transform.localScale = new Vector2 (1.0f * ratio, 1.0f * ratio);
+            popups[(int)type].transform.localScale = new Vector2 (ratio, ratio);
         }
         popupBackground.SetActive(true);
         // Only the most recent popup is tracked, so opening a second one means TurnOffCurrentPopup
@@ -370,7 +370,7 @@ public class UIManager : MonoSingleton<UIManager>
     {
         for (int i = 0; i < noticeBirdIndexList.Count; i++)
         {
-            GameObject noticeBirdObj = Instantiate(birdNoticePrefab) as GameObject;
+            GameObject noticeBirdObj = Instantiate(birdNoticePrefab);
             noticeBirdObj.transform.SetParent(birdNoticeIconRoot);
             float scale = GameUtils.GetScaleValueForNoticeBird(noticeBirdIndexList[i]);
             noticeBirdObj.transform.localScale = new Vector3(scale, scale, scale);
@@ -404,7 +404,7 @@ public class UIManager : MonoSingleton<UIManager>
         {
             if (catchedBirdCounts[i] != 0)
             {
-                GameObject birdResultObj = Instantiate(birdResultPrefab) as GameObject;
+                GameObject birdResultObj = Instantiate(birdResultPrefab);
                 float ranX = Random.Range(-300f, 300f);
                 float ranY = Random.Range(-200f, 100f);
                 birdResultObj.transform.SetParent(birdResultRoot);
