@@ -245,43 +245,41 @@ public class BulletGum : MonoBehaviour
 	}
 
 	/// <summary>
-	/// s = 0.25 + distance * 0.005, capped at 0.4 * sqrt(birds), then clamped to 0.35..13.5. At
-	/// distance 100 with 4 birds, s is 0.75 and the radius is 0.6. With no birds the cap is 0, so s
-	/// becomes 0.35.
+	/// size = 0.25 + distance * 0.005, capped at 0.4 * sqrt(birds), then clamped to 0.35..13.5. At
+	/// distance 100 with 4 birds, size is 0.75 and the radius is 0.6. With no birds the cap is 0, so
+	/// size becomes 0.35.
 	/// </summary>
 	private void updataBulletGumSize()
 	{
-		var s  = 0.25f + MonoSingleton<GamePlayManager>.Instance.GetFlyDistance() * 0.005f;
+		var size = 0.25f + MonoSingleton<GamePlayManager>.Instance.GetFlyDistance() * 0.005f;
 
-		float num2 = Mathf.Sqrt((float)birdList.Count);
-		float num3 = num2 * 0.4f;
-		if (s > num3)
+		float maxSizeForBirds = Mathf.Sqrt(birdList.Count) * 0.4f;
+		if (size > maxSizeForBirds)
 		{
-			s = num3;
-		}
-
-		if (s < 0.35f)
-		{
-			s = 0.35f;
-		}
-		else if (s > 13.5f)
-		{
-			s = 13.5f;
+			size = maxSizeForBirds;
 		}
 
-		float tempS = s;
-		if (tempS < 0.9f)
+		if (size < 0.35f)
 		{
-			tempS = 0.9f;
+			size = 0.35f;
 		}
-		else if (tempS > boostLimitTime)
+		else if (size > 13.5f)
 		{
-			tempS = boostLimitTime;
+			size = 13.5f;
 		}
 
-		var realRadius = 0.8f * s;
-		circleCol.radius = realRadius;
-		gumRoofEffectRoot.localScale = new Vector3(tempS, tempS, tempS);
+		float roofScale = size;
+		if (roofScale < 0.9f)
+		{
+			roofScale = 0.9f;
+		}
+		else if (roofScale > boostLimitTime)
+		{
+			roofScale = boostLimitTime;
+		}
+
+		circleCol.radius = 0.8f * size;
+		gumRoofEffectRoot.localScale = new Vector3(roofScale, roofScale, roofScale);
 	}
 
 	private void updateFlyDistance()
@@ -306,18 +304,18 @@ public class BulletGum : MonoBehaviour
 		}
 		if (Mathf.Abs(velocity.x) > minPointForAirResistance)
 		{
-			var numbers = new Vector2(-velocity.x * AirResistanceFactor, 0f);
-			GetComponent<Rigidbody2D>().AddForce(numbers);
+			var force = new Vector2(-velocity.x * AirResistanceFactor, 0f);
+			GetComponent<Rigidbody2D>().AddForce(force);
 		}
 		if (Mathf.Abs(velocity.y) > minPointForAirResistance)
 		{
-			var numbers = new Vector2(0f, -velocity.y * AirResistanceFactor);		
-			GetComponent<Rigidbody2D>().AddForce(numbers);
+			var force = new Vector2(0f, -velocity.y * AirResistanceFactor);		
+			GetComponent<Rigidbody2D>().AddForce(force);
 		}
 		if (weightCount > 0)
 		{
-			var numbers = new Vector2(0f, -20 * weightCount);
-			GetComponent<Rigidbody2D>().AddForce(numbers);
+			var force = new Vector2(0f, -20 * weightCount);
+			GetComponent<Rigidbody2D>().AddForce(force);
 		}
 	}
 
@@ -374,16 +372,16 @@ public class BulletGum : MonoBehaviour
 
 			// On the frame a step ends, one push of (0, defaultBoostAdditivePower) is still
 			// applied.
-			Vector2 numbers = new Vector2(0f, defaultBoostAdditivePower);
+			Vector2 force = new Vector2(0f, defaultBoostAdditivePower);
 			if (boostStep == 3)
             {
 				var x = 1200f;
 				var y = 500f;
 				// Above speed 300, step 3 adds no force but stays active.
 				if (velocity.magnitude > 300) { x = 0; y = 0; }
-				numbers = new Vector2(x, y);
+				force = new Vector2(x, y);
 			}
-			GetComponent<Rigidbody2D>().AddForce(numbers);
+			GetComponent<Rigidbody2D>().AddForce(force);
 			GetComponent<Rigidbody2D>().AddTorque(0.02f);
 		}
 		else if (boostStep == 9)
@@ -393,8 +391,8 @@ public class BulletGum : MonoBehaviour
 
             if (velocity.x >= 70f)
             {
-				Vector2 numbers = new Vector2(-additivePower, 0f);
-				GetComponent<Rigidbody2D>().AddForce(numbers);
+				Vector2 force = new Vector2(-additivePower, 0f);
+				GetComponent<Rigidbody2D>().AddForce(force);
 			}
             else
             {

@@ -266,36 +266,36 @@ public class GamePlayManager : MonoSingleton<GamePlayManager>
     {
         GameDataManager.distance = MonoSingleton<GamePlayManager>.Instance.GetFlyDistance();
 
-        GameObject tempSprite = Instantiate(flagPrefab);
-        tempSprite.transform.SetParent(flagRoot);
-        tempSprite.transform.localPosition = new Vector3(GameDataManager.distance, 0f);
-        tempSprite.transform.localScale = Vector3.one;
-        tempSprite.GetComponent<Flag>().SetDistanceText((int)GameDataManager.distance);
+        GameObject flag = Instantiate(flagPrefab);
+        flag.transform.SetParent(flagRoot);
+        flag.transform.localPosition = new Vector3(GameDataManager.distance, 0f);
+        flag.transform.localScale = Vector3.one;
+        flag.GetComponent<Flag>().SetDistanceText((int)GameDataManager.distance);
 
-        tempSprite.GetComponent<SpriteRenderer>().sortingOrder = 23;
-        tempSprite.GetComponentInChildren<UnityEngine.Rendering.SortingGroup>().sortingOrder = 24;
+        flag.GetComponent<SpriteRenderer>().sortingOrder = 23;
+        flag.GetComponentInChildren<UnityEngine.Rendering.SortingGroup>().sortingOrder = 24;
 
-        flagCur = tempSprite;
+        flagCur = flag;
     }
 
     public void InstantiateFlagHighAndCrown()
     {
-        GameObject tempSprite = Instantiate(flagPrefab);
-        tempSprite.transform.SetParent(flagRoot);
-        tempSprite.transform.localPosition = new Vector3((GameDataManager.highDistance <= 1f) ? -100f : GameDataManager.highDistance, 0f);
-        tempSprite.transform.localScale = Vector3.one;
-        tempSprite.GetComponent<Flag>().SetDistanceText((int)GameDataManager.highDistance);
-        tempSprite.GetComponent<SpriteRenderer>().sortingOrder = 21;
-        tempSprite.GetComponentInChildren<UnityEngine.Rendering.SortingGroup>().sortingOrder = 22;
+        GameObject flag = Instantiate(flagPrefab);
+        flag.transform.SetParent(flagRoot);
+        flag.transform.localPosition = new Vector3((GameDataManager.highDistance <= 1f) ? -100f : GameDataManager.highDistance, 0f);
+        flag.transform.localScale = Vector3.one;
+        flag.GetComponent<Flag>().SetDistanceText((int)GameDataManager.highDistance);
+        flag.GetComponent<SpriteRenderer>().sortingOrder = 21;
+        flag.GetComponentInChildren<UnityEngine.Rendering.SortingGroup>().sortingOrder = 22;
 
-        flagHigh = tempSprite;
+        flagHigh = flag;
 
-        GameObject tempSprite2 = Instantiate(crownPrefab);
-        tempSprite2.transform.SetParent(flagHigh.transform);
-        tempSprite2.transform.localPosition = new Vector3(0.125f, 1.72f, 0f);
-        tempSprite2.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+        GameObject crownObj = Instantiate(crownPrefab);
+        crownObj.transform.SetParent(flagHigh.transform);
+        crownObj.transform.localPosition = new Vector3(0.125f, 1.72f, 0f);
+        crownObj.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 
-        crown = tempSprite2;
+        crown = crownObj;
     }
 
     public void DestroyFlags()

@@ -93,14 +93,14 @@ public class Map : MonoBehaviour
                 // Picks one of the first three cloud sprites, so cloudSpr needs at least three
                 // entries.
                 int spriteTypeIndex3 = UnityEngine.Random.Range(0, 3);
-                GameObject clound3 = PoolManager.Pools["Game"].Spawn(MonoSingleton<BackgroundManager>.Instance.backgroundCloudCompatiblePrefabs).gameObject;
-	            clound3.GetComponent<SpriteRenderer>().sprite = MonoSingleton<SpriteManager>.Instance.cloudSpr[spriteTypeIndex3];
-	            clound3.transform.SetParent(backGroundDepth3Root);
-	            clound3.transform.localScale = new Vector3(2f, 2f, 2f);
-	            clound3.transform.localPosition = new Vector3(x3, y3, 0f);
+                GameObject cloud3 = PoolManager.Pools["Game"].Spawn(MonoSingleton<BackgroundManager>.Instance.backgroundCloudCompatiblePrefabs).gameObject;
+	            cloud3.GetComponent<SpriteRenderer>().sprite = MonoSingleton<SpriteManager>.Instance.cloudSpr[spriteTypeIndex3];
+	            cloud3.transform.SetParent(backGroundDepth3Root);
+	            cloud3.transform.localScale = new Vector3(2f, 2f, 2f);
+	            cloud3.transform.localPosition = new Vector3(x3, y3, 0f);
 				// Sorting order 7 puts depth-3 clouds in front of the depth-4 ones at order 6.
-				clound3.GetComponent<SpriteRenderer>().sortingOrder = 7;
-				cloudDepth3[0] = clound3;
+				cloud3.GetComponent<SpriteRenderer>().sortingOrder = 7;
+				cloudDepth3[0] = cloud3;
 			}
 
 			if(index%2==0)
@@ -114,13 +114,13 @@ public class Map : MonoBehaviour
 
 				int y4 = UnityEngine.Random.Range(15, 30);
                 int spriteTypeIndex4 = UnityEngine.Random.Range(0, 3);
-				GameObject clound3 = PoolManager.Pools["Game"].Spawn(MonoSingleton<BackgroundManager>.Instance.backgroundCloudCompatiblePrefabs).gameObject;
-				clound3.GetComponent<SpriteRenderer>().sprite = MonoSingleton<SpriteManager>.Instance.cloudSpr[spriteTypeIndex4];
-				clound3.transform.SetParent(backGroundDepth4Root);
-				clound3.transform.localScale = new Vector3(2f, 2f, 2f);
-				clound3.transform.localPosition = new Vector3(0f, y4, 0f);
-				clound3.GetComponent<SpriteRenderer>().sortingOrder = 6;
-				cloudDepth4[0] = clound3;
+				GameObject cloud4 = PoolManager.Pools["Game"].Spawn(MonoSingleton<BackgroundManager>.Instance.backgroundCloudCompatiblePrefabs).gameObject;
+				cloud4.GetComponent<SpriteRenderer>().sprite = MonoSingleton<SpriteManager>.Instance.cloudSpr[spriteTypeIndex4];
+				cloud4.transform.SetParent(backGroundDepth4Root);
+				cloud4.transform.localScale = new Vector3(2f, 2f, 2f);
+				cloud4.transform.localPosition = new Vector3(0f, y4, 0f);
+				cloud4.GetComponent<SpriteRenderer>().sortingOrder = 6;
+				cloudDepth4[0] = cloud4;
 			}
 		}
 		else if(heightIndex <= 3)
@@ -130,13 +130,13 @@ public class Map : MonoBehaviour
                 int x3 = UnityEngine.Random.Range(-5, 15);
                 int y3 = UnityEngine.Random.Range(11, 30);
                 int spriteTypeIndex3 = UnityEngine.Random.Range(0, 3);
-                GameObject clound3 = PoolManager.Pools["Game"].Spawn(MonoSingleton<BackgroundManager>.Instance.backgroundCloudCompatiblePrefabs).gameObject;
-	            clound3.GetComponent<SpriteRenderer>().sprite = MonoSingleton<SpriteManager>.Instance.cloudSpr[spriteTypeIndex3];
-	            clound3.transform.SetParent(backGroundDepth3Root);
-	            clound3.transform.localScale = new Vector3(2f, 2f, 2f);
-	            clound3.transform.localPosition = new Vector3(x3, y3, 0f);
-                clound3.GetComponent<SpriteRenderer>().sortingOrder = 7;
-                cloudDepth3[0] = clound3;
+                GameObject cloud3 = PoolManager.Pools["Game"].Spawn(MonoSingleton<BackgroundManager>.Instance.backgroundCloudCompatiblePrefabs).gameObject;
+	            cloud3.GetComponent<SpriteRenderer>().sprite = MonoSingleton<SpriteManager>.Instance.cloudSpr[spriteTypeIndex3];
+	            cloud3.transform.SetParent(backGroundDepth3Root);
+	            cloud3.transform.localScale = new Vector3(2f, 2f, 2f);
+	            cloud3.transform.localPosition = new Vector3(x3, y3, 0f);
+                cloud3.GetComponent<SpriteRenderer>().sortingOrder = 7;
+                cloudDepth3[0] = cloud3;
 			}
 
 			if(index%2==0)
@@ -144,13 +144,13 @@ public class Map : MonoBehaviour
                 int y4 = UnityEngine.Random.Range(15, 30);
                 int z4 = UnityEngine.Random.Range(10, 50);
                 int spriteTypeIndex4 = UnityEngine.Random.Range(0, 3);
-                GameObject clound3 = PoolManager.Pools["Game"].Spawn(MonoSingleton<BackgroundManager>.Instance.backgroundCloudCompatiblePrefabs).gameObject;
-                clound3.GetComponent<SpriteRenderer>().sprite = MonoSingleton<SpriteManager>.Instance.cloudSpr[spriteTypeIndex4];
-                clound3.transform.SetParent(backGroundDepth4Root);
-                clound3.transform.localScale = new Vector3(2f, 2f, 2f);
-                clound3.transform.localPosition = new Vector3(0f, y4, z4);
-                clound3.GetComponent<SpriteRenderer>().sortingOrder = 6;
-                cloudDepth4[0] = clound3;
+                GameObject cloud4 = PoolManager.Pools["Game"].Spawn(MonoSingleton<BackgroundManager>.Instance.backgroundCloudCompatiblePrefabs).gameObject;
+                cloud4.GetComponent<SpriteRenderer>().sprite = MonoSingleton<SpriteManager>.Instance.cloudSpr[spriteTypeIndex4];
+                cloud4.transform.SetParent(backGroundDepth4Root);
+                cloud4.transform.localScale = new Vector3(2f, 2f, 2f);
+                cloud4.transform.localPosition = new Vector3(0f, y4, z4);
+                cloud4.GetComponent<SpriteRenderer>().sortingOrder = 6;
+                cloudDepth4[0] = cloud4;
 			}
 		}
 		else
@@ -160,12 +160,12 @@ public class Map : MonoBehaviour
 				// Fills only the first two of the three star slots.
 				for(int i=0; i<2; i++)
 				{
-                    int x4 = UnityEngine.Random.Range(15, 30);
-                    int y4 = UnityEngine.Random.Range(5, 50);
+                    int y4 = UnityEngine.Random.Range(15, 30);
+                    int z4 = UnityEngine.Random.Range(5, 50);
 					GameObject star = PoolManager.Pools["Game"].Spawn(MonoSingleton<BackgroundManager>.Instance.starPrefab).gameObject;
 					star.transform.SetParent(backGroundDepth4Root);
 					star.transform.localScale = new Vector3(2f, 2f, 2f);
-					star.transform.localPosition = new Vector3(0f, x4, y4);
+					star.transform.localPosition = new Vector3(0f, y4, z4);
 					star.GetComponent<SpriteRenderer>().sortingOrder = 6;
 					stars[i] = star;
 				}
