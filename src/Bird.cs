@@ -130,8 +130,8 @@ public class Bird : MonoBehaviour
 
     public void ShowDeadAni()
     {
-        MonoSingleton<EffectManager>.Instance.ShowBirdDeadEffect(base.transform.position, birdIndex, weightIndex);
-        base.gameObject.SetActive(false);
+        MonoSingleton<EffectManager>.Instance.ShowBirdDeadEffect(transform.position, birdIndex, weightIndex);
+        gameObject.SetActive(false);
     }
 
     public void ShowDamageAni()
@@ -153,9 +153,9 @@ public class Bird : MonoBehaviour
     {
         if (parentMap != null)
         {
-            if (parentMap.birds != null && parentMap.birds.Count > 0 && parentMap.birds.Contains(base.gameObject))
+            if (parentMap.birds != null && parentMap.birds.Count > 0 && parentMap.birds.Contains(gameObject))
             {
-                parentMap.birds.Remove(base.gameObject);
+                parentMap.birds.Remove(gameObject);
                 ShowDamageAni();
                 SetBirdState(BirdState.Idle);
             }
