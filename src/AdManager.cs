@@ -159,7 +159,7 @@ public class AdManager : MonoSingleton<AdManager>
     /// <summary>
     /// True only when rewarded ads are enabled in the header data and the SDK has a video ready.
     /// </summary>
-    public bool IsEnableFullAVIBanner()
+    public bool IsEnableFullAVIAd()
     {
         if(DataManager.Instance.DBDatas.header.EnableRewardAd == 0)
             return false;
@@ -180,7 +180,7 @@ public class AdManager : MonoSingleton<AdManager>
     {
         // Returns without doing anything, and without calling closeHandler, when no rewarded ad
         // can be shown.
-        if (!IsEnableFullAVIBanner())
+        if (!IsEnableFullAVIAd())
             return;
         
         AppEventManager.m_TempBox.adPlacement = adRewardType;

@@ -25,7 +25,7 @@ public class AdRewardButton : MonoBehaviour
     {
         // Checked every frame: the button is gray whenever ads are disabled or there is no
         // network.
-        if (MonoSingleton<AdManager>.Instance.IsEnableFullAVIBanner() && Application.internetReachability != NetworkReachability.NotReachable)
+        if (MonoSingleton<AdManager>.Instance.IsEnableFullAVIAd() && Application.internetReachability != NetworkReachability.NotReachable)
         {
             SetButtonStatus(AdButtonStatus.Available);
         }

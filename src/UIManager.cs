@@ -300,7 +300,7 @@ public class UIManager : MonoSingleton<UIManager>
         // An ad button counts as usable only in the lobby, with the ad check passing and a network
         // connection. Otherwise an Ad slot is switched to AdDisconnected and drawn like a coin
         // purchase. When the conditions return, it is switched back to Ad.
-        if (currentPanelState == PanelState.Lobby && AdManager.Instance.IsEnableFullAVIBanner() == true && Application.internetReachability != NetworkReachability.NotReachable)
+        if (currentPanelState == PanelState.Lobby && AdManager.Instance.IsEnableFullAVIAd() == true && Application.internetReachability != NetworkReachability.NotReachable)
         {
             for (int i = 0; i < 3; i++)
             {
